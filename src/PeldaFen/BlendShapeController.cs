@@ -130,14 +130,14 @@ namespace PeldaFen
 
 		private void ApplyBlendShapeChanges()
 		{
-			if (Engine.OKJBJGJCKDG.BlendShapeChanges.Count > 0)
+			if (Engine.Instance.BlendShapeChanges.Count > 0)
 			{
-				foreach (KeyValuePair<int, int> keyValuePair in Engine.OKJBJGJCKDG.BlendShapeChanges)
+				foreach (KeyValuePair<int, int> keyValuePair in Engine.Instance.BlendShapeChanges)
 				{
 					this.SkinnedRenderer.SetBlendShapeWeight(keyValuePair.Key, keyValuePair.Value);
 				}
 				// Changes are cleared after applying, so each queued weight is set only once.
-				Engine.OKJBJGJCKDG.BlendShapeChanges.Clear();
+				Engine.Instance.BlendShapeChanges.Clear();
 			}
 		}
 
@@ -166,7 +166,7 @@ namespace PeldaFen
 							// Textures load through a callback, so a material keeps its current
 							// texture until that texture arrives; a null texture leaves it
 							// unchanged.
-							IJDBPJEFOPF.ODNGILAIENK(text, (Texture texture) => this.SetMainTexture(material, texture));
+							TextureLoader.LoadTextureFromUrl(text, (Texture texture) => this.SetMainTexture(material, texture));
 						}
 					}
 				}
@@ -181,7 +181,7 @@ namespace PeldaFen
 				// The set's folder is TexturePath followed by the set name and a slash, so
 				// TexturePath must end with a separator.
 				string text = this.TexturePath + textureName + "/";
-				if (!PathChecker.GCAAEIBJKEG(text, true))
+				if (!FileAndEnumerableExtensions.DirectoryExistsOrLog(text, true))
 				{
 					result = false;
 				}
@@ -194,22 +194,22 @@ namespace PeldaFen
 					{
 						string text3 = string.Empty;
 
-						string[] extensions = NLEGAPOMICD.CLMOLBBGJAJ;
+						string[] extensions = AppConstants.ImageExtensions;
 						for (int i = 0; i < extensions.Length; i++)
 						{
 							string text4 = extensions[i];
 							text3 = text + text2 + "." + text4;
-							if (PathChecker.FCPMHDPFCDM(text3, false))
+							if (FileAndEnumerableExtensions.FileExistsOrLog(text3, false))
 							{
 								break;
 							}
 							text3 = text + text2 + "." + text4.ToUpper();
-							if (PathChecker.FCPMHDPFCDM(text3, false))
+							if (FileAndEnumerableExtensions.FileExistsOrLog(text3, false))
 							{
 								break;
 							}
 							text3 = text + text2 + "." + text4.ToLower();
-							if (PathChecker.FCPMHDPFCDM(text3, false))
+							if (FileAndEnumerableExtensions.FileExistsOrLog(text3, false))
 							{
 								break;
 							}
@@ -217,7 +217,7 @@ namespace PeldaFen
 							// case, e.g. "png", "PNG", "png", "Png"; the first that exists stops
 							// the search.
 							text3 = text + text2 + "." + new CultureInfo("en-US", false).TextInfo.ToTitleCase(text4.ToLower());
-							if (PathChecker.FCPMHDPFCDM(text3, false))
+							if (FileAndEnumerableExtensions.FileExistsOrLog(text3, false))
 							{
 								break;
 							}

@@ -95,7 +95,7 @@ namespace PeldaFen
                 modelRootPath = Directory.GetParent(gameRootPath).Parent.Parent.Parent.FullName + "/models/";
             else
                 modelRootPath = Directory.GetParent(gameRootPath).Parent.Parent.FullName + "/models/";
-            PathChecker.CheckDirectory(modelRootPath, true);
+            FileAndEnumerableExtensions.DirectoryExistsOrLog(modelRootPath, true);
 
             // The default character is also cached, so switching back to it never reloads it.
             blendShapeController = InitBlendShapeController("bertil");
@@ -114,7 +114,7 @@ namespace PeldaFen
                 // modelRootPath already ends with "/", so this path has a doubled separator, which
                 // file APIs accept.
                 var tempParamPath = modelRootPath + "/" + modelName + "/";
-                if (!PathChecker.CheckDirectory(tempParamPath, true))
+                if (!FileAndEnumerableExtensions.DirectoryExistsOrLog(tempParamPath, true))
                     return null;
 
                 // GameObject.Find only returns active objects. A model that is not cached must
@@ -132,7 +132,7 @@ namespace PeldaFen
                     tempBlendShapeController = go.AddComponent<BlendShapeController>();
 
                 var textureFileInfo = tempParamPath + "textures.txt";
-                if (!PathChecker.CheckFile(textureFileInfo, true))
+                if (!FileAndEnumerableExtensions.FileExistsOrLog(textureFileInfo, true))
                     return null;
 
                 var textureData = ReadCFile(textureFileInfo);
@@ -140,7 +140,7 @@ namespace PeldaFen
                     return null;
 
                 var tempTexturePath = tempParamPath + "/textures/";
-                if (!PathChecker.CheckDirectory(tempTexturePath, true))
+                if (!FileAndEnumerableExtensions.DirectoryExistsOrLog(tempTexturePath, true))
                     return null;
 
                 var tempInitSucess = tempBlendShapeController.Initialize(modelName, tempTexturePath, textureData);

@@ -55,7 +55,7 @@ namespace PeldaFen
 					// This string builder is going to be our buffer
 					// In the case that we are going to receive a string partially.
 					var sb = new StringBuilder();
-					Engine.OKJBJGJCKDG.OPIAFIGNGPJ();
+					Engine.Instance.MarkRecentlyConnected();
 					while (client.Connected && !disconnected)
 					{
 						string lastCommand = null;
@@ -107,7 +107,7 @@ namespace PeldaFen
 						Lines.OnCompleted();
 					}
 				}
-				Engine.OKJBJGJCKDG.OGKODBGCHCM();
+				Engine.Instance.HandleDisconnect();
 			}
 		}
 
@@ -127,7 +127,7 @@ namespace PeldaFen
 			// Expects all commands to end with \n newline (LineFeed).
 			
 			
-			var splitControl = string.Format("(?=[{0}])", PathChecker.FEEJCCJLGIH(
+			var splitControl = string.Format("(?=[{0}])", FileAndEnumerableExtensions.JoinAsString(
 				Enum.GetValues(typeof(CommandCode)).Cast<int>().Select(v => (char) v)));
 			// Lambda functions that create different commands and send back to Unity
 			var actions = new Dictionary<CommandCode, Action<string>>
@@ -137,7 +137,7 @@ namespace PeldaFen
 	        		var intLists = payload.Split(',').Select(int.Parse).ToArray();
 	        		var blendshapeID = intLists[0];
 	        		var blendshapeValue = intLists[1];
-	        		Engine.OKJBJGJCKDG.BlendShapeChanges[blendshapeID] = blendshapeValue;
+	        		Engine.Instance.BlendShapeChanges[blendshapeID] = blendshapeValue;
 	        	}},
 				{CommandCode.Led, c => {
 					var payload = c.Substring(1);
@@ -146,25 +146,25 @@ namespace PeldaFen
 					var redChannel = intLists[1];
 					var greenChannel = intLists[2];
 					var blueChannel = intLists[3];
-					Engine.OKJBJGJCKDG.LedsChanges[ledNumber] = new Color32(redChannel, greenChannel, blueChannel, 255);
+					Engine.Instance.LedsChanges[ledNumber] = new Color32(redChannel, greenChannel, blueChannel, 255);
 				}},
 				{CommandCode.Roll, c => {
 	                var payload = c.Substring(1);
 	                var angle = int.Parse(payload);
-	                Engine.OKJBJGJCKDG.PNANEJCCBLA = angle;
-	                Engine.OKJBJGJCKDG.PositionChanged = true;
+	                Engine.Instance.RollDegrees = angle;
+	                Engine.Instance.PositionChanged = true;
 				}},
 				{CommandCode.Tilt, c => {
 					var payload = c.Substring(1);
 					var angle = int.Parse(payload);
-					Engine.OKJBJGJCKDG.KLGLMNOKKBG = angle;
-					Engine.OKJBJGJCKDG.PositionChanged = true;
+					Engine.Instance.TiltDegrees = angle;
+					Engine.Instance.PositionChanged = true;
 				}},
 				{CommandCode.Pitch, c => {
 	        		var payload = c.Substring(1);
 	        		var angle = -int.Parse(payload);
-					Engine.OKJBJGJCKDG.AGAJGFMKFDB = angle;
-					Engine.OKJBJGJCKDG.PositionChanged = true;
+					Engine.Instance.PanDegrees = angle;
+					Engine.Instance.PositionChanged = true;
 				}},
 	        	{CommandCode.SetSkin, c => {
 					Engine.ChangeTextureName = c.Trim('?', 'S');
@@ -184,7 +184,7 @@ namespace PeldaFen
 			Debug.Log("Starting communication on ip: " + ip);
 			var stream = new TcpCommandClient(ip, 8082);
 			// Splits the incoming lines before each command character and routes every command to its handler
-			PathChecker.FHDFJEKDALF(stream.Messages
+			FileAndEnumerableExtensions.WhereNot(stream.Messages
 				.TakeUntilDestroy(this)
 				.SelectMany(s => Regex.Split(s, splitControl)), a2)
 				.Subscribe(c =>

@@ -24,6 +24,7 @@ namespace PeldaFen
         public static string ChangeModelName;
 
         public int PanDegrees { get; set; }
+        public int RollDegrees { get; set; }
         public int TiltDegrees { get; set; }
         public int SpeedLevel { get; set; }
 

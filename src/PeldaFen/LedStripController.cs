@@ -16,13 +16,13 @@ namespace PeldaFen
 
         public void Update()
         {
-            if (!(Engine.OKJBJGJCKDG.LedsChanges.Count<=0)) {
-                foreach(var a in Engine.OKJBJGJCKDG.LedsChanges){
+            if (!(Engine.Instance.LedsChanges.Count<=0)) {
+                foreach(var a in Engine.Instance.LedsChanges){
                     this.SetLedColor(a.Key,(UnityEngine.Color)a.Value);
                 }
                 // The queue is cleared only after all entries are applied, and is never cleared
                 // while the foreach is still running.
-                Engine.OKJBJGJCKDG.LedsChanges.Clear();
+                Engine.Instance.LedsChanges.Clear();
             }
         }
         private void CreateLeds(int ledCount)

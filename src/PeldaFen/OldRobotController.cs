@@ -33,8 +33,8 @@ namespace PeldaFen
                 _tween2.Kill(false);
             }
 
-            var q1 = Quaternion.Euler(0, Engine.HeadPose.Pan + 90, 0);
-            var LookObjectTarget = Quaternion.Euler(0, 90, Engine.HeadPose.Roll + 90);
+            var q1 = Quaternion.Euler(0, Engine.Instance.PanDegrees + 90, 0);
+            var LookObjectTarget = Quaternion.Euler(0, 90, Engine.Instance.RollDegrees + 90);
             _tween = _lookSignal.DOLocalRotate(q1.eulerAngles, instantly);
             _tween2 = _replySignal.DOLocalRotate(LookObjectTarget.eulerAngles, instantly);
         }
@@ -48,13 +48,13 @@ namespace PeldaFen
         }
         public void Update()
         {
-            if (Engine.HeadPose.PositionChanged)
+            if (Engine.Instance.PositionChanged)
             {
                 UpdatePosition();
                 // Clearing the flag after starting the tweens means a pose change only restarts
                 // animation once; if not cleared, every frame would kill and restart the tweens so
                 // they never finish.
-                Engine.HeadPose.PositionChanged = false;
+                Engine.Instance.PositionChanged = false;
             }
         }
     }

@@ -16,14 +16,14 @@ namespace PeldaFen
         private void Update() {
         }
         public void tiltButtonClick() {
-            Engine.OKJBJGJCKDG.KLGLMNOKKBG += 10;
+            Engine.Instance.TiltDegrees += 10;
             // Set after the change so the new angle is picked up; each click adds 10 with no upper
             // limit applied here.
-            Engine.OKJBJGJCKDG.PositionChanged = true;
+            Engine.Instance.PositionChanged = true;
         }
         public void panButtonClick() {
-            Engine.OKJBJGJCKDG.AGAJGFMKFDB += 10;
-            Engine.OKJBJGJCKDG.PositionChanged = true;
+            Engine.Instance.PanDegrees += 10;
+            Engine.Instance.PositionChanged = true;
         }
         public void changeTextureNAButtonClick() {
             Engine.ChangeTextureName = "avery";
@@ -38,7 +38,7 @@ namespace PeldaFen
             // Stored before communication starts, so the address is already saved even if starting
             // fails.
             PlayerPrefs.SetString("IPADDRESS", "localhost");
-            Engine.OKJBJGJCKDG.ComService.StartCommunication("localhost");
+            Engine.Instance.ComService.StartCommunication("localhost");
         }
         private void HideConnectionControls() {
             this.inputField.gameObject.SetActive(false);
