@@ -52,13 +52,13 @@ namespace UnityEngine
                 float wait = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60) - (RealTime - now);
                 if (wait > 0f) Thread.Sleep(TimeSpan.FromSeconds(wait));
             }
+            foreach (var c in Behaviours(false)) c.Send("OnApplicationQuit");
             Clear();
         }
 
-        // Sends OnApplicationQuit to every behaviour and destroys every object.
+        // Destroys every object, as when a scene is unloaded.
         public static void Clear()
         {
-            foreach (var c in Behaviours(false)) c.Send("OnApplicationQuit");
             foreach (var g in Objects.ToArray()) QueueDestroy(g);
             DestroyQueued();
         }
