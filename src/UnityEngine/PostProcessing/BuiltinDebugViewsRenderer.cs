@@ -26,24 +26,24 @@ namespace UnityEngine.PostProcessing
 			return "Builtin Debug Views";
 		}
 
-		public override bool RequiresDepthTexture
+		public override bool IsActive
 		{
 			get
 			{
-				return GEMGNLEEEHN.HHADKAECDND(BuiltinDebugViewsModel.DebugMode.Depth) || GEMGNLEEEHN.HHADKAECDND(BuiltinDebugViewsModel.DebugMode.Normals) || GEMGNLEEEHN.HHADKAECDND(BuiltinDebugViewsModel.DebugMode.MotionVectors);
+				return model.IsModeActive(BuiltinDebugViewsModel.DebugMode.Depth) || model.IsModeActive(BuiltinDebugViewsModel.DebugMode.Normals) || model.IsModeActive(BuiltinDebugViewsModel.DebugMode.MotionVectors);
 			}
 		}
 
 		public override void Render(CommandBuffer cb)
 		{
-			BuiltinDebugViewsModel.Settings settings = GEMGNLEEEHN.settings;
+			BuiltinDebugViewsModel.Settings settings = model.settings;
 
-			Material mat = DMIKMFOAHLL.HDGFAMJGHJF.PGLINMJGCPB(ShaderName);
+			Material mat = context.materialFactory.Get(ShaderName);
 			// Clearing keywords stops SOURCE_GBUFFER from a previous frame persisting when the
 			// condition is false.
 			mat.shaderKeywords = null;
 
-			if (DMIKMFOAHLL.HCCNPIMHPMO)
+			if (context.isGBufferAvailable)
 			{
 				mat.EnableKeyword("SOURCE_GBUFFER");
 			}
@@ -61,7 +61,7 @@ namespace UnityEngine.PostProcessing
 					break;
 			}
 
-			DMIKMFOAHLL.FNILKIIIGPK();
+			context.Interrupt();
 		}
 
 		public override void OnDisable()
@@ -77,7 +77,7 @@ namespace UnityEngine.PostProcessing
 		private void PrepareArrows()
 		{
 			int motionVectorsResolution;
-			BuiltinDebugViewsModel.Settings settings = GEMGNLEEEHN.settings;
+			BuiltinDebugViewsModel.Settings settings = model.settings;
 			motionVectorsResolution = settings.motionVectors.motionVectorsResolution;
 			// Rows come from the settings and columns follow the screen aspect; multiplying before
 			// dividing keeps integer precision. Example: 24 rows at 1920x1080 gives 24*1920/1080 =
@@ -100,11 +100,11 @@ namespace UnityEngine.PostProcessing
 
 		private void MotionVectorsPass(CommandBuffer cb)
 		{
-			Material mat = DMIKMFOAHLL.HDGFAMJGHJF.PGLINMJGCPB(ShaderName);
-			BuiltinDebugViewsModel.Settings settings = GEMGNLEEEHN.settings;
+			Material mat = context.materialFactory.Get(ShaderName);
+			BuiltinDebugViewsModel.Settings settings = model.settings;
 			BuiltinDebugViewsModel.MotionVectorsSettings motionVectors = settings.motionVectors;
 			int tempRT = ShaderIds.TempRT;
-			cb.GetTemporaryRT(tempRT, DMIKMFOAHLL.CLNICLJBMNO, DMIKMFOAHLL.EKNMHBLCPFK, 0, FilterMode.Bilinear);
+			cb.GetTemporaryRT(tempRT, context.width, context.height, 0, FilterMode.Bilinear);
 			cb.SetGlobalFloat(ShaderIds.Opacity, motionVectors.sourceOpacity);
 			cb.SetGlobalTexture(ShaderIds.MainTex, BuiltinRenderTextureType.CameraTarget);
 			cb.Blit(BuiltinRenderTextureType.CameraTarget, tempRT, mat, 2);
@@ -113,7 +113,7 @@ namespace UnityEngine.PostProcessing
 			if (motionVectors.motionImageOpacity > 0f && motionVectors.motionImageAmplitude > 0f)
 			{
 				int tempRT2 = ShaderIds.TempRT2;
-				cb.GetTemporaryRT(tempRT2, DMIKMFOAHLL.CLNICLJBMNO, DMIKMFOAHLL.EKNMHBLCPFK, 0, FilterMode.Bilinear);
+				cb.GetTemporaryRT(tempRT2, context.width, context.height, 0, FilterMode.Bilinear);
 				cb.SetGlobalFloat(ShaderIds.Opacity, motionVectors.motionImageOpacity);
 				cb.SetGlobalFloat(ShaderIds.Amplitude, motionVectors.motionImageAmplitude);
 				cb.SetGlobalTexture(ShaderIds.MainTex, tempRT);
@@ -130,7 +130,7 @@ namespace UnityEngine.PostProcessing
 				float scale = 1f / motionVectors.motionVectorsResolution;
 				// Cell size in the shader's unit space: scale per row, with X corrected by
 				// height/width. Example: 24 rows at 1920x1080 gives 0.0417 and 0.0234.
-				float scaleX = scale * DMIKMFOAHLL.EKNMHBLCPFK / DMIKMFOAHLL.CLNICLJBMNO;
+				float scaleX = scale * context.height / context.width;
 				cb.SetGlobalVector(ShaderIds.Scale, new Vector2(scaleX, scale));
 				cb.SetGlobalFloat(ShaderIds.Opacity, motionVectors.motionVectorsOpacity);
 				cb.SetGlobalFloat(ShaderIds.Amplitude, motionVectors.motionVectorsAmplitude);
@@ -147,7 +147,7 @@ namespace UnityEngine.PostProcessing
 		public override DepthTextureMode GetCameraDepthTextureMode()
 		{
 			BuiltinDebugViewsModel.DebugMode mode;
-			BuiltinDebugViewsModel.Settings settings = GEMGNLEEEHN.settings;
+			BuiltinDebugViewsModel.Settings settings = model.settings;
 
 			mode = settings.mode;
 			DepthTextureMode result = DepthTextureMode.None;
@@ -170,14 +170,14 @@ namespace UnityEngine.PostProcessing
 
 		private void DepthNormalsPass(CommandBuffer cb)
 		{
-			Material mat = DMIKMFOAHLL.HDGFAMJGHJF.PGLINMJGCPB(ShaderName);
+			Material mat = context.materialFactory.Get(ShaderName);
 			cb.Blit((Texture)null, BuiltinRenderTextureType.CameraTarget, mat, 1);
 		}
 
 		private void DepthPass(CommandBuffer cb)
 		{
-			Material mat = DMIKMFOAHLL.HDGFAMJGHJF.PGLINMJGCPB(ShaderName);
-			BuiltinDebugViewsModel.DepthSettings depth = GEMGNLEEEHN.settings.depth;
+			Material mat = context.materialFactory.Get(ShaderName);
+			BuiltinDebugViewsModel.DepthSettings depth = model.settings.depth;
 			// A depth scale of 0 yields an infinite value.
 			cb.SetGlobalFloat(ShaderIds.DepthScale, 1f / depth.scale);
 			cb.Blit((Texture)null, BuiltinRenderTextureType.CameraTarget, mat, 0);
@@ -185,7 +185,7 @@ namespace UnityEngine.PostProcessing
 
 		public override CameraEvent GetCameraEvent()
 		{
-			return GEMGNLEEEHN.settings.mode != BuiltinDebugViewsModel.DebugMode.MotionVectors ? CameraEvent.BeforeImageEffectsOpaque : CameraEvent.BeforeImageEffects;
+			return model.settings.mode != BuiltinDebugViewsModel.DebugMode.MotionVectors ? CameraEvent.BeforeImageEffectsOpaque : CameraEvent.BeforeImageEffects;
 		}
 
 		private class GridMeshCache
@@ -194,7 +194,7 @@ namespace UnityEngine.PostProcessing
 
 			public void DestroyMesh6()
 			{
-				RenderTextureUtil.OCPONBCNJGF(GridMesh);
+				RenderTextureUtil.Destroy(GridMesh);
 				GridMesh = null;
 			}
 

@@ -26,22 +26,22 @@ namespace UnityEngine.PostProcessing
             }
         }
 
-        public override DepthTextureMode GetDepthTextureMode()
+        public override DepthTextureMode GetCameraDepthTextureMode()
         {
             return DepthTextureMode.Depth;
         }
 
-        public override string GetFogName()
+        public override string GetName()
         {
             return "Fog";
         }
 
-        public override CameraEvent GetBeforeImageEffectEvent()
+        public override CameraEvent GetCameraEvent()
         {
             return CameraEvent.AfterImageEffectsOpaque;
         }
 
-        public override void RenderFogModes(CommandBuffer cmd)
+        public override void Render(CommandBuffer cmd)
         {
             var settings = model.settings;
 

@@ -7,19 +7,19 @@ namespace UnityEngine.PostProcessing
         RenderTexture grainLookupTexture;
         public override void OnDisable()
         {
-            RenderTextureUtil.OCPONBCNJGF(grainLookupTexture);
+            RenderTextureUtil.Destroy(grainLookupTexture);
             grainLookupTexture = null;
         }
-        public override bool IsGrainActive
+        public override bool IsSupported
         {
             get
             {
                 bool active;
                 // Grain needs an ARGBHalf render texture, so devices without that format skip the
                 // effect.
-                if (GrainProfile.enabled && (GrainProfile.settings.intensity > 0f && SystemInfo.SupportsRenderTextureFormat(RenderTextureFormat.ARGBHalf)))
+                if (model.enabled && (model.settings.intensity > 0f && SystemInfo.SupportsRenderTextureFormat(RenderTextureFormat.ARGBHalf)))
                 {
-                    active = !GrainRuntimeState.PHGDAMAIBLK;
+                    active = !context.interrupted;
                 }
                 else
                 {
@@ -28,9 +28,9 @@ namespace UnityEngine.PostProcessing
                 return active;
             }
         }
-        public override void ApplyGrainLookup(Material uberMaterial)
+        public override void Render(Material uberMaterial)
         {
-            GrainModel.Settings settings = GrainProfile.settings;
+            GrainModel.Settings settings = model.settings;
             uberMaterial.EnableKeyword("GRAIN");
             float offsetX, offsetY;
             float time = Time.realtimeSinceStartup;
@@ -43,7 +43,7 @@ namespace UnityEngine.PostProcessing
             // that exists but is no longer created is released and rebuilt.
             if (grainLookupTexture == null || !grainLookupTexture.IsCreated())
             {
-                RenderTextureUtil.OCPONBCNJGF(grainLookupTexture);
+                RenderTextureUtil.Destroy(grainLookupTexture);
                 texture = new RenderTexture(192, 192, 0, RenderTextureFormat.ARGBHalf);
                 texture.filterMode = FilterMode.Bilinear;
                 texture.wrapMode = TextureWrapMode.Repeat;
@@ -52,7 +52,7 @@ namespace UnityEngine.PostProcessing
                 grainLookupTexture = texture;
                 grainLookupTexture.Create();
             }
-            Material generator = GrainRuntimeState.ShaderLibrary.PGLINMJGCPB("Hidden/Post FX/Grain Generator");
+            Material generator = context.materialFactory.Get("Hidden/Post FX/Grain Generator");
             // Real time divided by 20 moves the noise phase even when game time is paused.
             generator.SetFloat(GrainShaderIds.PhaseId, time / 20f);
             // Pass 0 of the generator shader makes monochrome grain and pass 1 makes coloured
@@ -63,7 +63,7 @@ namespace UnityEngine.PostProcessing
             uberMaterial.SetVector(GrainShaderIds.Params1Id, new Vector2(settings.luminanceContribution, settings.intensity * 20f));
             // Tiling is the screen size divided by the 192-pixel lookup and by size, so a
             // 1920-wide target at size 1 repeats the grain 10 times across.
-            uberMaterial.SetVector(GrainShaderIds.Params2Id, new Vector4((float)GrainRuntimeState.CLNICLJBMNO / (float)grainLookupTexture.width / settings.size, (float)GrainRuntimeState.EKNMHBLCPFK / (float)grainLookupTexture.height / settings.size, offsetX, offsetY));
+            uberMaterial.SetVector(GrainShaderIds.Params2Id, new Vector4((float)context.width / (float)grainLookupTexture.width / settings.size, (float)context.height / (float)grainLookupTexture.height / settings.size, offsetX, offsetY));
         }
         private static class GrainShaderIds
         {

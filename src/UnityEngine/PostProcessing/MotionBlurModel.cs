@@ -292,7 +292,7 @@ namespace UnityEngine.PostProcessing
         /// Overrides the base class member and puts the settings back to the defaults, dropping any
         /// preset or custom values.
         /// </summary>
-        public override void LGOPAGIOBLE()
+        public override void ResetSettings()
         {
             m_Settings = MotionBlurModel.Settings.defaultSettings;
         }

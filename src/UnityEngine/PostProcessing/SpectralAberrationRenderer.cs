@@ -13,18 +13,18 @@ namespace UnityEngine.PostProcessing
 
 		public override void OnDisable()
 		{
-			RenderTextureUtil.OCPONBCNJGF(spectrumLut);
+			RenderTextureUtil.Destroy(spectrumLut);
 			// Cleared so the next Render builds a fresh lookup.
 			spectrumLut = null;
 		}
 
-		public override bool NeedsSpectrum
+		public override bool IsSupported
 		{
 			get
 			{
-				if (GEMGNLEEEHN.enabled && GEMGNLEEEHN.settings.intensity > 0f)
+				if (model.enabled && model.settings.intensity > 0f)
 				{
-					return !DMIKMFOAHLL.PHGDAMAIBLK;
+					return !context.interrupted;
 				}
 				return false;
 			}
@@ -32,7 +32,7 @@ namespace UnityEngine.PostProcessing
 
 		public override void Render(Material uberMaterial)
 		{
-			ChromaticAberrationModel.Settings settings = GEMGNLEEEHN.settings;
+			ChromaticAberrationModel.Settings settings = model.settings;
 			Texture2D spectralTexture = settings.spectralTexture;
 			if (spectralTexture == null)
 			{
