@@ -222,6 +222,10 @@ namespace PeldaFen
 								break;
 							}
 						}
+						if (!FileAndEnumerableExtensions.FileExistsOrLog(text3, false))
+						{
+							text3 = string.Empty;
+						}
 						if (string.IsNullOrEmpty(text3))
 						{
 							UnityEngine.Debug.LogError("Texture not found for: " + text2);

@@ -72,12 +72,12 @@ namespace PeldaFen
 						                 
 							    string[] commands =  sb.ToString().Split('\n');// Split the string on the symbol
 							    
-							    foreach (var command in commands) {
+							    foreach (var command in commands.Take(commands.Length - 1)) {
 							        lastCommand = command;
 							    	Lines.OnNext(command);
 							    }
 							        
-							        sb = new StringBuilder();// clear the buffer
+							        sb = new StringBuilder(commands.Last());// keep the piece after the last newline until its newline arrives
 							    
 
 							}

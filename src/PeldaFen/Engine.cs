@@ -35,11 +35,11 @@ namespace PeldaFen
             Application.targetFrameRate = 30;
             Application.runInBackground = true;
 
-            // The old instance is not kept: this object is destroyed when another exists, yet
-            // Instance is still set to this one below.
+            // The first instance is kept: this object is destroyed when another exists.
             if (Instance != null && Instance != this)
             {
                 Destroy(gameObject);
+                return;
             }
 
             Instance = this;

@@ -34,7 +34,7 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return o != null; }
-        public override bool Equals(object o) { return this == o as Object; }
+        public override bool Equals(object o) { return ReferenceEquals(this, o); }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
 
@@ -43,7 +43,12 @@ namespace UnityEngine
             if ((object)o != null) PlayerLoop.QueueDestroy(o);
         }
 
-        public static void DontDestroyOnLoad(Object o) { }
+        // Kept when the scene is unloaded (PlayerLoop.Clear).
+        public static void DontDestroyOnLoad(Object o)
+        {
+            var c = o as Component;
+            (c != null ? c.gameObject : (GameObject)o).keep = true;
+        }
 
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -70,6 +75,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
+        internal bool keep;
         bool active = true;
 
         public GameObject(string name)

@@ -59,7 +59,7 @@ namespace UnityEngine
         // Destroys every object, as when a scene is unloaded.
         public static void Clear()
         {
-            foreach (var g in Objects.ToArray()) QueueDestroy(g);
+            foreach (var g in Objects.Where(g => !g.keep).ToArray()) QueueDestroy(g);
             DestroyQueued();
         }
 
@@ -111,21 +111,22 @@ namespace UnityEngine
         static void DestroyNow(Object o)
         {
             if (o.destroyed) return;
+            // Marked first, so that while OnDestroy runs the object is no longer found.
+            o.destroyed = true;
             var go = o as GameObject;
             var component = o as Component;
-            if (go != null)
+            if ((object)go != null)
             {
                 foreach (var child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
                 foreach (var c in go.components.ToArray()) DestroyNow(c);
                 if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
                 Objects.Remove(go);
             }
-            else if (component != null)
+            else if ((object)component != null)
             {
                 if (component.awoken) component.Send("OnDestroy");
                 if (!(component is Transform)) component.gameObject.components.Remove(component);
             }
-            o.destroyed = true;
         }
     }
 
