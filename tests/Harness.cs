@@ -43,10 +43,25 @@ namespace PeldaFen.Tests
         // A control server on 127.0.0.1:8082 that the player is connected to.
         public void Connect()
         {
+            Listen();
+            Engine.Instance.ComService.StartCommunication("127.0.0.1");
+            Accept();
+        }
+
+        public void Listen()
+        {
             listener = new TcpListener(IPAddress.Loopback, 8082);
             listener.Start();
-            Engine.Instance.ComService.StartCommunication("127.0.0.1");
+        }
+
+        public void Accept()
+        {
             server = listener.AcceptTcpClient();
+        }
+
+        public static void Click(string button)
+        {
+            Find<UnityEngine.UI.Button>(button).onClick.Invoke();
         }
 
         public void Send(string text)

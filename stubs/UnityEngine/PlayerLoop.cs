@@ -56,9 +56,11 @@ namespace UnityEngine
             Clear();
         }
 
-        // Destroys every object, as when a scene is unloaded.
+        // Destroys every object but those kept with DontDestroyOnLoad and sets the game clock
+        // back to zero, so that a host can start the scene anew.
         public static void Clear()
         {
+            Time.time = 0f;
             foreach (var g in Objects.Where(g => !g.keep).ToArray()) QueueDestroy(g);
             DestroyQueued();
         }
