@@ -19,6 +19,7 @@ namespace UnityEngine
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static Thread mainThread = Thread.CurrentThread;
         internal static volatile bool quitRequested;
+        static volatile bool ended;
 
         public static bool IsQuitting { get { return quitRequested; } }
 
@@ -41,7 +42,15 @@ namespace UnityEngine
         public static void Run(Action readInput)
         {
             mainThread = Thread.CurrentThread;
-            AppDomain.CurrentDomain.UnhandledException += (s, e) => Debug.LogException(e.ExceptionObject as Exception);
+            // As in a Unity player, an exception left unhandled on another thread is logged, not
+            // fatal: that thread waits until the loop has ended, then ends the process.
+            AppDomain.CurrentDomain.UnhandledException += (s, e) =>
+            {
+                Debug.LogException(e.ExceptionObject as Exception);
+                if (Thread.CurrentThread == mainThread) return;
+                while (!ended) Thread.Sleep(10);
+                Environment.Exit(0);
+            };
             float last = RealTime;
             while (!quitRequested)
             {
@@ -54,6 +63,7 @@ namespace UnityEngine
             }
             foreach (var c in Behaviours(false)) c.Send("OnApplicationQuit");
             Clear();
+            ended = true;
         }
 
         // Destroys every object but those kept with DontDestroyOnLoad and sets the game clock
