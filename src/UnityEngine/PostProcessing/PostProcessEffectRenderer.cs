@@ -35,19 +35,14 @@ namespace UnityEngine.PostProcessing
     /// <summary>
     /// Base of the effects that record their passes into a command buffer run at a camera event.
     /// </summary>
-    public abstract class PostProcessEffectRenderer2<T> where T : PostProcessingModel
+    public abstract class PostProcessEffectRenderer2<T> : PostProcessEffectRenderer<T> where T : PostProcessingModel
     {
-        public T model { get; private set; }
-
-        public PostProcessingContext context { get; private set; }
-
-        public void Init(PostProcessingContext context, T model)
-        {
-            this.context = context;
-            this.model = model;
-        }
-
         public abstract bool IsActive { get; }
+
+        public override bool IsSupported
+        {
+            get { return IsActive; }
+        }
 
         public virtual DepthTextureMode GetCameraDepthTextureMode()
         {
@@ -59,13 +54,5 @@ namespace UnityEngine.PostProcessing
         public abstract CameraEvent GetCameraEvent();
 
         public abstract void Render(CommandBuffer cb);
-
-        public virtual void OnEnable()
-        {
-        }
-
-        public virtual void OnDisable()
-        {
-        }
     }
 }
