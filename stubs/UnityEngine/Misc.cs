@@ -49,12 +49,10 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             path = url.StartsWith("file://") ? url.Substring("file://".Length) : url;
             if (!File.Exists(path)) error = "Couldn't open file " + path;
         }
 
-        public string url { get; private set; }
         public string error { get; private set; }
         public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }
@@ -75,7 +73,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void Invoke() { foreach (var call in listeners.ToArray()) call(); }
     }
 }

@@ -15,7 +15,7 @@ namespace UnityEngine
     }
 
     [Flags]
-    public enum HideFlags { None = 0, HideAndDontSave = 61, DontSave = 52 }
+    public enum HideFlags { None = 0, DontSave = 52 }
 
     public class Object
     {
@@ -52,9 +52,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            var go = original as GameObject;
-            if (go == null) return (T)original.Copy();
-            return (T)(Object)go.Clone(null);
+            return (T)(Object)((GameObject)(Object)original).Clone(null);
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -119,7 +117,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
@@ -213,7 +210,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return Runs; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -225,24 +221,9 @@ namespace UnityEngine
             c.Advance();
             return c;
         }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.done = true;
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in routines.Where(c => c.stack.Contains(routine))) c.done = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (var c in routines) c.done = true;
-        }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
@@ -254,7 +235,6 @@ namespace UnityEngine
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
 
         public Transform Find(string name)
         {

@@ -21,8 +21,6 @@ namespace UnityEngine
         internal static volatile bool quitRequested;
         static volatile bool ended;
 
-        public static bool IsQuitting { get { return quitRequested; } }
-
         internal static float RealTime { get { return (float)clock.Elapsed.TotalSeconds; } }
 
         internal static void CheckMainThread()
@@ -83,16 +81,17 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            foreach (var c in Behaviours(true))
+            var behaviours = Behaviours(true);
+            foreach (var c in behaviours)
             {
                 if (c.started || !c.Runs) continue;
                 c.started = true;
                 c.Send("Start");
             }
-            foreach (var c in Behaviours(true)) if (c.Runs) c.Send("Update");
-            foreach (var c in Behaviours(true)) StepCoroutines(c, false);
-            foreach (var c in Behaviours(true)) if (c.Runs) c.Send("LateUpdate");
-            foreach (var c in Behaviours(true)) StepCoroutines(c, true);
+            foreach (var c in behaviours) if (c.Runs) c.Send("Update");
+            foreach (var c in behaviours) StepCoroutines(c, false);
+            foreach (var c in behaviours) if (c.Runs) c.Send("LateUpdate");
+            foreach (var c in behaviours) StepCoroutines(c, true);
             DestroyQueued();
         }
 
@@ -215,7 +214,6 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; }
         public static bool runInBackground { get; set; }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
         // As in a Unity player: "<folder of the program>/<product name>_Data".
@@ -275,7 +273,6 @@ namespace UnityEngine
         public static void Log(object message) { Write("", message); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception) { Write("Exception: ", exception); }

@@ -121,7 +121,6 @@ namespace UnityEngine
             return shader;
         }
 
-        public bool isSupported { get { return true; } }
     }
 
     public class Material : Object
@@ -154,8 +153,6 @@ namespace UnityEngine
         }
 
         public void EnableKeyword(string keyword) { if (!keywords.Contains(keyword)) keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
 
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
@@ -165,19 +162,15 @@ namespace UnityEngine
         public void SetFloat(string property, float value) { Properties[property] = value; }
         public void SetFloat(int id, float value) { SetFloat(Shader.IdToName(id), value); }
         public float GetFloat(string property) { return Get<float>(property); }
-        public float GetFloat(int id) { return GetFloat(Shader.IdToName(id)); }
         public void SetVector(string property, Vector4 value) { Properties[property] = value; }
         public void SetVector(int id, Vector4 value) { SetVector(Shader.IdToName(id), value); }
         public Vector4 GetVector(string property) { return Get<Vector4>(property); }
-        public Vector4 GetVector(int id) { return GetVector(Shader.IdToName(id)); }
         public void SetColor(string property, Color value) { Properties[property] = value; }
         public void SetColor(int id, Color value) { SetColor(Shader.IdToName(id), value); }
         public Color GetColor(string property) { return Get<Color>(property); }
-        public Color GetColor(int id) { return GetColor(Shader.IdToName(id)); }
         public void SetTexture(string property, Texture value) { Properties[property] = value; }
         public void SetTexture(int id, Texture value) { SetTexture(Shader.IdToName(id), value); }
         public Texture GetTexture(string property) { return Get<Texture>(property); }
-        public Texture GetTexture(int id) { return GetTexture(Shader.IdToName(id)); }
         public void SetBuffer(string property, ComputeBuffer value) { Properties[property] = value; }
     }
 
@@ -207,7 +200,6 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh;
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
     }
 
     public class Renderer : Component
@@ -229,7 +221,6 @@ namespace UnityEngine
         }
 
         public Material material { get { return materials[0]; } }
-        public Material sharedMaterial { get { return sharedMaterials.FirstOrDefault(); } }
 
         protected virtual Mesh BoundsMesh { get { var f = GetComponent<MeshFilter>(); return f == null ? null : f.mesh; } }
 
@@ -389,8 +380,7 @@ namespace UnityEngine
 
     public sealed class ComputeBuffer
     {
-        public ComputeBuffer(int count, int stride) { this.count = count; }
-        public int count { get; private set; }
+        public ComputeBuffer(int count, int stride) { }
         public void SetData(Array data) { }
         public void Release() { }
     }
