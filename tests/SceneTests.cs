@@ -177,6 +177,27 @@ namespace PeldaFen.Tests
         }
 
         [Fact]
+        public void TwoSurfacesAwayFromTheOriginEachFollowTheProjector()
+        {
+            using (new Harness())
+            {
+                var projector = Harness.Find<Camera>("Projector");
+                var second = new GameObject("Second Surface");
+                second.SetActive(false);
+                second.transform.position = new Vector3(0.5f, 0f, 0f);
+                var mesh = second.AddComponent<MeshFilter>().mesh = new Mesh { vertices = Harness.Find<MeshFilter>("ProjectionSurface").mesh.vertices };
+                second.AddComponent<ProjectionMapping>().Projector = projector;
+                second.SetActive(true);
+                // Corner (-0.5, -0.5, -0.5) moved to (0, -0.5, -0.5): the projector's centre line.
+                Assert.Equal(0.5f, mesh.uv2[0].x, 4);
+                projector.transform.position = new Vector3(0f, 0f, -3f);
+                Harness.Frames(1);
+                Assert.Equal(0.5f - 0.5f / Mathf.Sqrt(3f) / 2.5f * 1.5f, Harness.Find<MeshFilter>("ProjectionSurface").mesh.uv2[0].x, 4);
+                Assert.Equal(0.5f - 0.5f * Mathf.Sqrt(3f) / 5f, mesh.uv2[0].y, 4);
+            }
+        }
+
+        [Fact]
         public void SecondEngineIsDestroyedAndTheFirstStaysTheInstance()
         {
             using (new Harness())

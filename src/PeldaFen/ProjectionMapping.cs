@@ -19,6 +19,7 @@ namespace PeldaFen
         /// кэш вершин объекта:
         Vector3[] Vertices;
         private Mesh MyMesh;
+        private readonly TransformChangeTracker Tracker = new TransformChangeTracker();
 
         void Awake()
         {
@@ -31,12 +32,12 @@ namespace PeldaFen
 
             // The first tracker call always reports a change. Calling it here stores the starting
             // state, so the first Update does not repeat the projection just applied.
-            TransformChangeTracker.HasProjectorChanged(Projector.transform, Projector.fieldOfView, Aspect);
+            Tracker.HasProjectorChanged(Projector.transform, Projector.fieldOfView, Aspect);
         }
 
         private void Update()
         {
-            if (TransformChangeTracker.HasProjectorChanged(Projector.transform, Projector.fieldOfView, Aspect))
+            if (Tracker.HasProjectorChanged(Projector.transform, Projector.fieldOfView, Aspect))
                 ApplyProjection();
         }
 
@@ -49,7 +50,7 @@ namespace PeldaFen
 
             for (int i = 0; i < uv2.Length; ++i)
             {
-                uv2[i] = Projector.WorldToViewportPoint(transform.localToWorldMatrix * Vertices[i]);
+                uv2[i] = Projector.WorldToViewportPoint(transform.TransformPoint(Vertices[i]));
             }
             // The coordinates are written to uv2, and the primary uv channel is left untouched.
             MyMesh.uv2 = uv2;
@@ -58,25 +59,24 @@ namespace PeldaFen
 
 
         /// <summary>
-        /// All fields are static, so one set of stored values serves every ProjectionMapping
-        /// instance.
+        /// Each ProjectionMapping instance keeps its own stored values.
         /// </summary>
-        private static class TransformChangeTracker
+        private class TransformChangeTracker
         {
 
 
             /// <summary>Определяет: выполнялся ли уже первый вызов.</summary>
-            private static Boolean CameraMovedFlag = false;
+            private Boolean CameraMovedFlag = false;
 
-            private static Vector3 OldPosition = new Vector3();
-            private static Quaternion OldRotation = new Quaternion();
-            private static Vector3 OldScale = new Vector3();
-            private static float OldFov = 0;
-            private static float OldAspect = 0;
+            private Vector3 OldPosition = new Vector3();
+            private Quaternion OldRotation = new Quaternion();
+            private Vector3 OldScale = new Vector3();
+            private float OldFov = 0;
+            private float OldAspect = 0;
 
             /// <summary>Определяет: менялась ли позиция камеры с прошлого обновления.</summary>
             /// <param name="trCamera">Определяемая камера</param>
-            public static bool HasProjectorChanged(Transform trCamera, float fov, float aspect)
+            public bool HasProjectorChanged(Transform trCamera, float fov, float aspect)
             {
                 Boolean result = false;
                 if (!CameraMovedFlag)
