@@ -53,6 +53,32 @@ namespace PeldaFen.Tests
         }
 
         [Fact]
+        public void ChangeModelWorksWhenTheDefaultFaceFailedToLoad()
+        {
+            using (new Harness())
+            {
+                // A new manager wakes while bertil is hidden, so its default face fails to load.
+                var bertil = GameObject.Find("bertil");
+                Object.Destroy(GameObject.Find("BlendShapeManager"));
+                Object.Destroy(bertil.GetComponent<BlendShapeController>());
+                bertil.SetActive(false);
+                Harness.Frames(1);
+                new GameObject("Manager").AddComponent<BlendShapeManager>();
+                Engine.ChangeModelName = "rowan";
+                Harness.Frames(1);
+                var rowan = GameObject.Find("rowan");
+                Assert.Equal("rowan", rowan.GetComponent<BlendShapeController>().MaterialPrefix);
+                Assert.Null(Engine.ChangeModelName);
+                // The failed default was not cached, so it loads once it can be found.
+                bertil.SetActive(true);
+                Engine.ChangeModelName = "bertil";
+                Harness.Frames(1);
+                Assert.Equal("bertil", bertil.GetComponent<BlendShapeController>().MaterialPrefix);
+                Assert.False(rowan.activeSelf);
+            }
+        }
+
+        [Fact]
         public void TextureButtonsLoadTheirSets()
         {
             using (new Harness())

@@ -97,9 +97,11 @@ namespace PeldaFen
                 modelRootPath = Directory.GetParent(gameRootPath).Parent.Parent.FullName + "/models/";
             FileAndEnumerableExtensions.DirectoryExistsOrLog(modelRootPath, true);
 
-            // The default character is also cached, so switching back to it never reloads it.
+            // The default character is also cached, so switching back to it never reloads it. A
+            // failed load is not cached, as in UpdatePar.
             blendShapeController = InitBlendShapeController("bertil");
-            blendShapeControllerList.Add("bertil", blendShapeController);
+            if (blendShapeController != null)
+                blendShapeControllerList.Add("bertil", blendShapeController);
         }
 
         /// <summary>
@@ -174,8 +176,9 @@ namespace PeldaFen
             {
                 BlendShapeController tempController = null;
                 // Characters are matched by the current controller's MaterialPrefix. A request for
-                // the character already shown changes nothing, but it is still cleared below.
-                if (tempChangeModelName != blendShapeController.MaterialPrefix) //改变角色
+                // the character already shown changes nothing, but it is still cleared below. With
+                // no current character (the default failed to load) any name is loaded.
+                if (blendShapeController == null || tempChangeModelName != blendShapeController.MaterialPrefix) //改变角色
                 {
                     if (blendShapeControllerList.ContainsKey(tempChangeModelName))
                         tempController = blendShapeControllerList[tempChangeModelName];
@@ -192,7 +195,8 @@ namespace PeldaFen
                     {
                         // The current character is hidden before the new one is shown, so only one
                         // face is visible at a time. The field is swapped only after both calls.
-                        blendShapeController.gameObject.SetActive(false);
+                        if (blendShapeController != null)
+                            blendShapeController.gameObject.SetActive(false);
                         tempController.gameObject.SetActive(true);
                         blendShapeController = tempController;
                     }
