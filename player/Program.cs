@@ -10,7 +10,8 @@ namespace PeldaFen.Player
     /// Runs the player: the scene, then the loop at the scripts' frame rate until Application.Quit.
     /// Lines on standard input stand for the window, one a frame: "click NAME" clicks a button,
     /// "press X Y", "move X Y" and "release" drive the left mouse button at a screen position,
-    /// "scroll D" turns the wheel, "show" prints the scene and "quit" quits.
+    /// "scroll D" turns the wheel, "type TEXT" fills the shown input field, "show" prints the scene
+    /// and "quit" quits.
     /// </summary>
     public static class Program
     {
@@ -57,6 +58,11 @@ namespace PeldaFen.Player
                 case "release":
                     Input.SetMouse(false, at);
                     break;
+                case "type":
+                    var field = GameObject.Find("InputField");
+                    if (field == null) Console.WriteLine("No input field is shown");
+                    else field.GetComponent<InputField>().text = words[1];
+                    break;
                 case "scroll":
                     Input.SetAxis("Mouse ScrollWheel", float.Parse(words[1]));
                     break;
@@ -67,7 +73,7 @@ namespace PeldaFen.Player
                     Application.Quit();
                     break;
                 default:
-                    Console.WriteLine("Lines: click NAME, press X Y, move X Y, release, scroll D, show, quit");
+                    Console.WriteLine("Lines: click NAME, press X Y, move X Y, release, type TEXT, scroll D, show, quit");
                     break;
             }
         }

@@ -34,6 +34,8 @@ namespace PeldaFen.Player
             var settingsObject = Make("Settings", null);
             var settings = settingsObject.AddComponent<Settings>();
             settings.inputField = Make("InputField", settingsObject.transform).AddComponent<InputField>();
+            // The address the connect button uses until another is typed.
+            settings.inputField.text = "localhost";
             settings.connectButton = Make("ConnectButton", settingsObject.transform).AddComponent<Button>();
             settings.connectButton.onClick.AddListener(settings.connectButtonClick);
             settings.inputField.gameObject.SetActive(false);
@@ -144,7 +146,8 @@ namespace PeldaFen.Player
             var neck = GameObject.Find(AppConstants.RobotName).transform.Find("NeckController");
             text.AppendLine("neck " + neck.localEulerAngles + ", head " + neck.Find("Fillet27").Find("HeadController").localEulerAngles);
             text.AppendLine("status " + GameObject.Find("ConnectionStatus").GetComponent<Image>().color);
-            text.AppendLine("connection controls " + (GameObject.Find("ConnectButton") != null ? "shown" : "hidden"));
+            var field = GameObject.Find("InputField");
+            text.AppendLine("connection controls " + (field != null ? "shown, address " + field.GetComponent<InputField>().text : "hidden"));
             text.AppendLine("key light shadows " + GameObject.Find("KeyLight").GetComponent<Light>().shadows);
             text.AppendLine("camera at " + Camera.main.transform.position + ", head turned " + GameObject.Find("Head").transform.eulerAngles);
             var uv2 = GameObject.Find("ProjectionSurface").GetComponent<MeshFilter>().mesh.uv2;

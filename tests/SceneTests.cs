@@ -106,15 +106,18 @@ namespace PeldaFen.Tests
         }
 
         [Fact]
-        public void ConnectButtonConnectsToLocalhostAndStoresTheAddress()
+        public void ConnectButtonConnectsToTheTypedAddressAndStoresIt()
         {
             using (var player = new Harness())
             {
                 player.Listen();
                 Harness.Click("SettingsButton");
+                var field = Harness.Find<InputField>("InputField");
+                Assert.Equal("localhost", field.text);
+                field.text = "127.0.0.1";
                 Harness.Click("ConnectButton");
                 player.Accept();
-                Assert.Equal("localhost", PlayerPrefs.GetString("IPADDRESS"));
+                Assert.Equal("127.0.0.1", PlayerPrefs.GetString("IPADDRESS"));
                 Assert.True(Harness.Until(() => Harness.Find<Image>("ConnectionStatus").color == Color.green));
             }
         }

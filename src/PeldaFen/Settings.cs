@@ -37,8 +37,8 @@ namespace PeldaFen
         public void connectButtonClick() {
             // Stored before communication starts, so the address is already saved even if starting
             // fails.
-            PlayerPrefs.SetString("IPADDRESS", "localhost");
-            Engine.Instance.ComService.StartCommunication("localhost");
+            PlayerPrefs.SetString("IPADDRESS", this.inputField.text);
+            Engine.Instance.ComService.StartCommunication(this.inputField.text);
         }
         private void HideConnectionControls() {
             this.inputField.gameObject.SetActive(false);
