@@ -84,7 +84,7 @@ namespace PeldaFen
 						}
 						catch (Exception e)
 						{
-							if (e.InnerException is ThreadAbortException)
+							if (e is ThreadAbortException || e.InnerException is ThreadAbortException)
 							{
 								Debug.Log("shutting down the communication thread");
 								return;
