@@ -92,9 +92,9 @@ namespace PeldaFen
             // On a macOS player the data folder sits one level deeper inside the app bundle, so
             // the models folder is one more parent up.
             if (Application.platform.Equals(RuntimePlatform.OSXPlayer))
-                modelRootPath = Directory.GetParent(gameRootPath).Parent.Parent.Parent.FullName + "/models/";
+                modelRootPath = Directory.GetParent(gameRootPath).Parent.Parent.Parent.FullName + AppConstants.ModelsFolder;
             else
-                modelRootPath = Directory.GetParent(gameRootPath).Parent.Parent.FullName + "/models/";
+                modelRootPath = Directory.GetParent(gameRootPath).Parent.Parent.FullName + AppConstants.ModelsFolder;
             FileAndEnumerableExtensions.DirectoryExistsOrLog(modelRootPath, true);
 
             // The default character is also cached, so switching back to it never reloads it. A
@@ -133,7 +133,7 @@ namespace PeldaFen
                 if (!tempBlendShapeController)
                     tempBlendShapeController = go.AddComponent<BlendShapeController>();
 
-                var textureFileInfo = tempParamPath + "textures.txt";
+                var textureFileInfo = tempParamPath + AppConstants.TexturesListFile;
                 if (!FileAndEnumerableExtensions.FileExistsOrLog(textureFileInfo, true))
                     return null;
 
@@ -141,7 +141,7 @@ namespace PeldaFen
                 if (textureData == null || textureData.Count == 0)
                     return null;
 
-                var tempTexturePath = tempParamPath + "/textures/";
+                var tempTexturePath = tempParamPath + AppConstants.TexturesFolder + "/";
                 if (!FileAndEnumerableExtensions.DirectoryExistsOrLog(tempTexturePath, true))
                     return null;
 

@@ -32,7 +32,7 @@ namespace PeldaFen
         {
             // Keeps rendering and polling the link while the window is unfocused, at a fixed 30
             // frames per second.
-            Application.targetFrameRate = 30;
+            Application.targetFrameRate = AppConstants.DefaultFrameRate;
             Application.runInBackground = true;
 
             // The first instance is kept: this object is destroyed when another exists.

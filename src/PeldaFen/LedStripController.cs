@@ -93,7 +93,7 @@ namespace PeldaFen
             }
         }
         public void Awake() {	
-            this.CreateLeds(86);
+            this.CreateLeds(AppConstants.MaxLedCount);
         }
     }
 }
