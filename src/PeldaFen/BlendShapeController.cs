@@ -69,15 +69,15 @@ namespace PeldaFen
 					this.texturePaths.Add(current, string.Empty);
 				}
 			}
-			Renderer component = base.gameObject.GetComponent<Renderer>();
+			Renderer renderer = base.gameObject.GetComponent<Renderer>();
 
 			// There must be exactly one key per material.
-			if (component.materials.Length != this.texturePaths.Count)
+			if (renderer.materials.Length != this.texturePaths.Count)
 			{
 				Debug.LogError("texturePaths is configured incorrectly!");
 				return false;
 			}
-			Material[] materials = component.materials;
+			Material[] materials = renderer.materials;
 
 			using (Dictionary<string, string>.KeyCollection.Enumerator enumerator2 = this.texturePaths.Keys.GetEnumerator())
 			{
@@ -152,12 +152,12 @@ namespace PeldaFen
 					// Materials are matched by substring of their name, so the first material
 					// whose name contains the key wins.
 					Material material = materials.FirstOrDefault((Material candidate) => candidate.name.Contains(key));
-					if (!(material == null))
+					if (material != null)
 					{
-						string text = this.texturePaths[key];
+						string path = this.texturePaths[key];
 						// An empty path means no image was found for this material, so its texture
 						// from Initialize is restored.
-						if (string.IsNullOrEmpty(text))
+						if (string.IsNullOrEmpty(path))
 						{
 							this.SetMainTexture(material, this.defaultTextures[key]);
 						}
@@ -166,7 +166,7 @@ namespace PeldaFen
 							// Textures load through a callback, so a material keeps its current
 							// texture until that texture arrives; a null texture leaves it
 							// unchanged.
-							TextureLoader.LoadTextureFromUrl(text, (Texture texture) => this.SetMainTexture(material, texture));
+							TextureLoader.LoadTextureFromUrl(path, (Texture texture) => this.SetMainTexture(material, texture));
 						}
 					}
 				}
@@ -180,8 +180,8 @@ namespace PeldaFen
 			{
 				// The set's folder is TexturePath followed by the set name and a slash, so
 				// TexturePath must end with a separator.
-				string text = this.TexturePath + textureName + "/";
-				if (!FileAndEnumerableExtensions.DirectoryExistsOrLog(text, true))
+				string folder = this.TexturePath + textureName + "/";
+				if (!FileAndEnumerableExtensions.DirectoryExistsOrLog(folder, true))
 				{
 					result = false;
 				}
@@ -189,48 +189,48 @@ namespace PeldaFen
 				{
 					// The keys are copied to a list because the loop writes back into the same
 					// dictionary.
-					List<string> list = this.texturePaths.Keys.ToList<string>();
-					foreach (string text2 in list)
+					List<string> keys = this.texturePaths.Keys.ToList<string>();
+					foreach (string key in keys)
 					{
-						string text3 = string.Empty;
+						string path = string.Empty;
 
 						string[] extensions = AppConstants.ImageExtensions;
 						for (int i = 0; i < extensions.Length; i++)
 						{
-							string text4 = extensions[i];
-							text3 = text + text2 + "." + text4;
-							if (FileAndEnumerableExtensions.FileExistsOrLog(text3, false))
+							string extension = extensions[i];
+							path = folder + key + "." + extension;
+							if (FileAndEnumerableExtensions.FileExistsOrLog(path, false))
 							{
 								break;
 							}
-							text3 = text + text2 + "." + text4.ToUpper();
-							if (FileAndEnumerableExtensions.FileExistsOrLog(text3, false))
+							path = folder + key + "." + extension.ToUpper();
+							if (FileAndEnumerableExtensions.FileExistsOrLog(path, false))
 							{
 								break;
 							}
-							text3 = text + text2 + "." + text4.ToLower();
-							if (FileAndEnumerableExtensions.FileExistsOrLog(text3, false))
+							path = folder + key + "." + extension.ToLower();
+							if (FileAndEnumerableExtensions.FileExistsOrLog(path, false))
 							{
 								break;
 							}
 							// Each extension is tried as given, upper case, lower case and title
 							// case, e.g. "png", "PNG", "png", "Png"; the first that exists stops
 							// the search.
-							text3 = text + text2 + "." + new CultureInfo("en-US", false).TextInfo.ToTitleCase(text4.ToLower());
-							if (FileAndEnumerableExtensions.FileExistsOrLog(text3, false))
+							path = folder + key + "." + new CultureInfo("en-US", false).TextInfo.ToTitleCase(extension.ToLower());
+							if (FileAndEnumerableExtensions.FileExistsOrLog(path, false))
 							{
 								break;
 							}
 						}
-						if (!FileAndEnumerableExtensions.FileExistsOrLog(text3, false))
+						if (!FileAndEnumerableExtensions.FileExistsOrLog(path, false))
 						{
-							text3 = string.Empty;
+							path = string.Empty;
 						}
-						if (string.IsNullOrEmpty(text3))
+						if (string.IsNullOrEmpty(path))
 						{
-							UnityEngine.Debug.LogError("Texture not found for: " + text2);
+							UnityEngine.Debug.LogError("Texture not found for: " + key);
 						}
-						this.texturePaths[text2] = text3;
+						this.texturePaths[key] = path;
 					}
 					result = true;
 				}
