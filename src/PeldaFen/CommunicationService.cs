@@ -178,27 +178,24 @@ namespace PeldaFen
 	        	
         	};
 
-			Func<string, bool> a2 = string.IsNullOrEmpty;
-			Action<Exception> a3 = Debug.LogError;
-
 			Debug.Log("Starting communication on ip: " + ip);
 			var stream = new TcpCommandClient(ip, 8082);
 			// Splits the incoming lines before each command character and routes every command to its handler
 			FileAndEnumerableExtensions.WhereNot(stream.Messages
 				.TakeUntilDestroy(this)
-				.SelectMany(s => Regex.Split(s, splitControl)), a2)
+				.SelectMany(s => Regex.Split(s, splitControl)), string.IsNullOrEmpty)
 				.Subscribe(c =>
 				{
 					var commandType = (CommandCode) c[0];
 					if (actions.ContainsKey(commandType))
 					{
-						actions[(CommandCode) c[0]](c);
+						actions[commandType](c);
 					}
 					else
 					{
 						throw new Exception("Could not parse command from server: " + c);
 					}
-				}, a3);
+				}, Debug.LogError);
 		}
     }
 }
