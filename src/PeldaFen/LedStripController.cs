@@ -16,9 +16,9 @@ namespace PeldaFen
 
         public void Update()
         {
-            if (!(Engine.Instance.LedsChanges.Count<=0)) {
-                foreach(var a in Engine.Instance.LedsChanges){
-                    this.SetLedColor(a.Key,(UnityEngine.Color)a.Value);
+            if (Engine.Instance.LedsChanges.Count > 0) {
+                foreach(var change in Engine.Instance.LedsChanges){
+                    this.SetLedColor(change.Key, change.Value);
                 }
                 // The queue is cleared only after all entries are applied, and is never cleared
                 // while the foreach is still running.
@@ -34,36 +34,35 @@ namespace PeldaFen
             this.leds = new Light[ledCount];
             this.materials = new Material[ledCount];
             this.LensFlares = new LensFlare[ledCount];
-            float num = 360f / (float)ledCount;
+            float angleStep = 360f / ledCount;
             this.ringCenter = new Vector3(0, this.LedInstance.transform.position.y, 0);
             for (int i = 0; i < ledCount; i++)
             {
-                GameObject gameObject;
+                GameObject led;
                 if (i > 0)
                 {
-                    gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LedInstance);
-                    gameObject.transform.position = this.LedInstance.transform.position;
+                    led = UnityEngine.Object.Instantiate<GameObject>(this.LedInstance);
+                    led.transform.position = this.LedInstance.transform.position;
                     // Rotates about the world origin, not ringCenter. With 86 lights each step is
                     // 360/86, about 4.19 degrees.
-                    gameObject.transform.RotateAround(Vector3.zero, Vector3.up, num * (float)i);
+                    led.transform.RotateAround(Vector3.zero, Vector3.up, angleStep * i);
                 }
                 else
                 {
                     // Index 0 reuses the template itself, so the template also becomes one of the
                     // ring's lights.
-                    gameObject = this.LedInstance;
+                    led = this.LedInstance;
                 }
-                gameObject.transform.SetParent(transform);
-                this.leds[i] = gameObject.GetComponent<Light>();
-                this.LensFlares[i] = gameObject.GetComponent<LensFlare>();
+                led.transform.SetParent(transform);
+                this.leds[i] = led.GetComponent<Light>();
+                this.LensFlares[i] = led.GetComponent<LensFlare>();
                 // Reading .material gives this renderer its own material instance, so recolouring
                 // one light does not change the others.
-                this.materials[i] = gameObject.transform.GetChild(0).GetComponent<MeshRenderer>().material;
+                this.materials[i] = led.transform.GetChild(0).GetComponent<MeshRenderer>().material;
             }
             // The loop above fills every slot first, because this call touches all of them.
             SetAllLedsToColor(Color.black);
-            Light[] array = this.leds;
-            foreach (Light light in array)
+            foreach (Light light in this.leds)
             {
                 // The ray runs from the light toward the ring centre. A light whose ray misses the
                 // collider within 10 units keeps its rotated position and original facing.
