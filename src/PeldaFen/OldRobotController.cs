@@ -7,11 +7,11 @@ namespace PeldaFen
 {
     public class OldRobotController : MonoBehaviour
     {
-        private Transform _lookSignal;
-        private Transform _replySignal;
+        private Transform _neck;
+        private Transform _head;
         private LedStripController _ledStrip;
-        private Tween _tween;
-        private Tween _tween2;
+        private Tween _neckTween;
+        private Tween _headTween;
 
         public OldRobotController() : base()
         {
@@ -20,31 +20,31 @@ namespace PeldaFen
         public void UpdatePosition()
         {
 
-            float instantly = 0.24f;
+            float duration = 0.24f;
 
             // Killing unfinished tweens first stops an old rotation from fighting the new one;
             // Kill(false) leaves parts at their current angle, so the new tween starts from there.
-            if (_tween != null)
+            if (_neckTween != null)
             {
-                _tween.Kill(false);
+                _neckTween.Kill(false);
             }
-            if (_tween2 != null)
+            if (_headTween != null)
             {
-                _tween2.Kill(false);
+                _headTween.Kill(false);
             }
 
-            var q1 = Quaternion.Euler(0, Engine.Instance.PanDegrees + 90, 0);
-            var LookObjectTarget = Quaternion.Euler(0, 90, Engine.Instance.RollDegrees + 90);
-            _tween = _lookSignal.DOLocalRotate(q1.eulerAngles, instantly);
-            _tween2 = _replySignal.DOLocalRotate(LookObjectTarget.eulerAngles, instantly);
+            var neckRotation = Quaternion.Euler(0, Engine.Instance.PanDegrees + 90, 0);
+            var headRotation = Quaternion.Euler(0, 90, Engine.Instance.RollDegrees + 90);
+            _neckTween = _neck.DOLocalRotate(neckRotation.eulerAngles, duration);
+            _headTween = _head.DOLocalRotate(headRotation.eulerAngles, duration);
         }
 
         private void Awake()
         {
-            _lookSignal = transform.Find("NeckController");
+            _neck = transform.Find("NeckController");
             // Awake expects this hierarchy; a missing child makes Find return null and the next
             // call throw.
-            _replySignal = _lookSignal.Find("Fillet27").Find("HeadController");
+            _head = _neck.Find("Fillet27").Find("HeadController");
         }
         public void Update()
         {
