@@ -82,7 +82,7 @@ public class UBER_MouseOrbit_DynamicDistance:MonoBehaviour
         bmov_y=0f;
         _xAmtToChange=0f;
         _yAmtToChange=0f;
-        if((bool)target)
+        if(target)
         {
             Renderer[] renderers = target.GetComponentsInChildren<Renderer>(); 
             // With no renderers under the target, bounds stays zero-sized, so bounds_MaxSize

@@ -59,9 +59,9 @@ namespace PeldaFen
         /// <summary>
         /// Passes only items for which the predicate is false.
         /// </summary>
-        public static UniRx.IObservable<T> WhereNot<T>(this UniRx.IObservable<T> op, Func<T, bool> s)
+        public static UniRx.IObservable<T> WhereNot<T>(this UniRx.IObservable<T> source, Func<T, bool> predicate)
         {
-            return op.Where(o => !s(o));
+            return source.Where(o => !predicate(o));
         }
     }
 }

@@ -66,7 +66,7 @@ namespace PeldaFen
 
 
             /// <summary>Определяет: выполнялся ли уже первый вызов.</summary>
-            private Boolean CameraMovedFlag = false;
+            private Boolean FirstCallDone = false;
 
             private Vector3 OldPosition = new Vector3();
             private Quaternion OldRotation = new Quaternion();
@@ -79,18 +79,18 @@ namespace PeldaFen
             public bool HasProjectorChanged(Transform trCamera, float fov, float aspect)
             {
                 Boolean result = false;
-                if (!CameraMovedFlag)
+                if (!FirstCallDone)
                 {
-                    CameraMovedFlag = true;
+                    FirstCallDone = true;
                     result = true;
-                } // if (!CameraMovedFlag)
+                } // if (!FirstCallDone)
                 else
                 {
                     // Only local position, rotation and scale are compared.
                     if (OldPosition != trCamera.localPosition) result = true;                    
                     if (OldRotation != trCamera.localRotation) result = true;
                     if (OldScale    != trCamera.localScale)    result = true;
-                } // else (if (!CameraMovedFlag))
+                } // else (if (!FirstCallDone))
 
                 // Field of view and aspect are checked on every call, including the first. A
                 // difference within Mathf.Epsilon counts as no change.
