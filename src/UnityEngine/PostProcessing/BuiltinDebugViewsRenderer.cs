@@ -4,7 +4,7 @@ namespace UnityEngine.PostProcessing
 	using UnityEngine;
 	using UnityEngine.Rendering;
 
-	public sealed class BuiltinDebugViewsRenderer : PostProcessEffectRenderer2<BuiltinDebugViewsModel>
+	public sealed class BuiltinDebugViewsRenderer : PostProcessCommandBufferRenderer<BuiltinDebugViewsModel>
 	{
 		private const string ShaderName = "Hidden/Post FX/Builtin Debug Views";
 
@@ -68,7 +68,7 @@ namespace UnityEngine.PostProcessing
 		{
 			if (gridMeshCache != null)
 			{
-				gridMeshCache.DestroyMesh6();
+				gridMeshCache.DestroyMesh();
 			}
 
 			gridMeshCache = null;
@@ -82,7 +82,7 @@ namespace UnityEngine.PostProcessing
 			// Rows come from the settings and columns follow the screen aspect; multiplying before
 			// dividing keeps integer precision. Example: 24 rows at 1920x1080 gives 24*1920/1080 =
 			// 42 columns.
-			int num = motionVectorsResolution * Screen.width / Screen.height;
+			int columns = motionVectorsResolution * Screen.width / Screen.height;
 
 			if (gridMeshCache == null)
 			{
@@ -91,10 +91,10 @@ namespace UnityEngine.PostProcessing
 
 			// The mesh is rebuilt only when the grid size changes, so a resize or a new resolution
 			// triggers it.
-			if (gridMeshCache.Width != num || gridMeshCache.Height != motionVectorsResolution)
+			if (gridMeshCache.Width != columns || gridMeshCache.Height != motionVectorsResolution)
 			{
-				gridMeshCache.DestroyMesh6();
-				gridMeshCache.RebuildGrid9(num, motionVectorsResolution);
+				gridMeshCache.DestroyMesh();
+				gridMeshCache.RebuildGrid(columns, motionVectorsResolution);
 			}
 		}
 
@@ -192,7 +192,7 @@ namespace UnityEngine.PostProcessing
 		{
 			public int Height { get; private set; }
 
-			public void DestroyMesh6()
+			public void DestroyMesh()
 			{
 				RenderTextureUtil.Destroy(GridMesh);
 				GridMesh = null;
@@ -200,11 +200,11 @@ namespace UnityEngine.PostProcessing
 
 			public int Width { get; private set; }
 
-			public void RebuildGrid9(int columns, int rows)
+			public void RebuildGrid(int columns, int rows)
 			{
 				// Three line segments per cell as vertex pairs: a stem from the origin to (0,1),
 				// then two strokes from (0,1) out to X = -1 and X = 1.
-				Vector3[] source = new Vector3[6]
+				Vector3[] arrow = new Vector3[6]
 				{
 					new Vector3(0f, 0f, 0f),
 					new Vector3(0f, 1f, 0f),
@@ -214,37 +214,37 @@ namespace UnityEngine.PostProcessing
 					new Vector3(1f, 1f, 0f)
 				};
 
-				int num = 6 * columns * rows;
-				List<Vector3> list = new List<Vector3>(num);
-				List<Vector2> list2 = new List<Vector2>(num);
+				int vertexCount = 6 * columns * rows;
+				List<Vector3> vertices = new List<Vector3>(vertexCount);
+				List<Vector2> uvs = new List<Vector2>(vertexCount);
 				for (int i = 0; i < rows; i++)
 				{
 					for (int j = 0; j < columns; j++)
 					{
 						// Every vertex of a cell shares its centre UV. Example: 4 columns, j = 0
 						// gives U = 0.125.
-						Vector2 item = new Vector2((j + 0.5f) / columns, (i + 0.5f) / rows);
+						Vector2 uv = new Vector2((j + 0.5f) / columns, (i + 0.5f) / rows);
 						for (int k = 0; k < 6; k++)
 						{
-							list.Add(source[k]);
-							list2.Add(item);
+							vertices.Add(arrow[k]);
+							uvs.Add(uv);
 						}
 					}
 				}
-				int[] array = new int[num];
+				int[] indices = new int[vertexCount];
 				// Indices run 0..n-1, so each consecutive pair forms one line.
-				for (int l = 0; l < num; l++)
+				for (int l = 0; l < vertexCount; l++)
 				{
-					array[l] = l;
+					indices[l] = l;
 				}
 				Mesh mesh = new Mesh();
 				// DontSave meshes are not cleaned up with the scene and must be destroyed
-				// explicitly, as DestroyMesh6 does.
+				// explicitly, as DestroyMesh does.
 				mesh.hideFlags = HideFlags.DontSave;
 				GridMesh = mesh;
-				GridMesh.SetVertices(list);
-				GridMesh.SetUVs(0, list2);
-				GridMesh.SetIndices(array, MeshTopology.Lines, 0);
+				GridMesh.SetVertices(vertices);
+				GridMesh.SetUVs(0, uvs);
+				GridMesh.SetIndices(indices, MeshTopology.Lines, 0);
 				// The CPU copy is dropped, so a size change always builds a new mesh.
 				GridMesh.UploadMeshData(markNoLongerReadable: true);
 				Width = columns;

@@ -85,7 +85,7 @@ namespace UnityEngine.PostProcessing
             eyeCompute.SetVector("_ScaleOffsetRes", scaleOffsetRes);
             // The group counts are rounded up to match the shader's 16x16 threads, so edge pixels
             // are still covered. For example, a width of 970 gives 61 groups.
-            eyeCompute.Dispatch(kernel, Mathf.CeilToInt(rt.width / 16f), Mathf.CeilToInt(rt.height / 16f), 1);
+            eyeCompute.Dispatch(kernel, Mathf.CeilToInt(rt.width / (float)HistogramThreadX), Mathf.CeilToInt(rt.height / (float)HistogramThreadY), 1);
 
             context.renderTextureFactory.Release(rt);
 

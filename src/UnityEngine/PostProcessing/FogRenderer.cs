@@ -2,7 +2,7 @@ using UnityEngine.Rendering;
 
 namespace UnityEngine.PostProcessing
 {
-    public sealed class FogRenderer : PostProcessEffectRenderer2<FogModel>
+    public sealed class FogRenderer : PostProcessCommandBufferRenderer<FogModel>
     {
         const string k_ShaderString = "Hidden/Post FX/Fog";
 

@@ -35,7 +35,7 @@ namespace UnityEngine.PostProcessing
     /// <summary>
     /// Base of the effects that record their passes into a command buffer run at a camera event.
     /// </summary>
-    public abstract class PostProcessEffectRenderer2<T> : PostProcessEffectRenderer<T> where T : PostProcessingModel
+    public abstract class PostProcessCommandBufferRenderer<T> : PostProcessEffectRenderer<T> where T : PostProcessingModel
     {
         public abstract bool IsActive { get; }
 

@@ -49,13 +49,13 @@ namespace UnityEngine.PostProcessing
 						anisoLevel = 0,
 						hideFlags = HideFlags.DontSave
 					};
-					Color[] array = new Color[3]
+					Color[] colors = new Color[3]
 					{
 					new Color(1f, 0f, 0f),
 					new Color(0f, 1f, 0f),
 					new Color(0f, 0f, 1f)
 					};
-					spectrumLut.SetPixels(array);
+					spectrumLut.SetPixels(colors);
 					spectrumLut.Apply();
 				}
 				spectralTexture = spectrumLut;
