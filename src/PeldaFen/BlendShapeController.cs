@@ -79,11 +79,11 @@ namespace PeldaFen
 			}
 			Material[] materials = renderer.materials;
 
-			using (Dictionary<string, string>.KeyCollection.Enumerator enumerator2 = this.texturePaths.Keys.GetEnumerator())
+			using (Dictionary<string, string>.KeyCollection.Enumerator keyEnumerator = this.texturePaths.Keys.GetEnumerator())
 			{
-				while (enumerator2.MoveNext())
+				while (keyEnumerator.MoveNext())
 				{
-					string key = enumerator2.Current;
+					string key = keyEnumerator.Current;
 					Material material = materials.FirstOrDefault((Material candidate) => candidate.name.Contains(key));
 					if (material == null)
 					{
